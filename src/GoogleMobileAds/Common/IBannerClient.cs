@@ -1,0 +1,31 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common {
+  /// <summary>
+  /// Platform banner client; views are placed by a preset AdPosition or by explicit x and y.
+  /// </summary>
+  internal interface IBannerClient {
+    event EventHandler<EventArgs> OnAdLoaded;
+
+    event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+    event EventHandler<EventArgs> OnAdOpening;
+
+    event EventHandler<EventArgs> OnAdClosed;
+
+    event EventHandler<EventArgs> OnAdLeavingApplication;
+
+    void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position);
+
+    void CreateBannerView(string adUnitId, AdSize adSize, int x, int y);
+
+    void LoadAd(AdRequest request);
+
+    void ShowBannerView();
+
+    void HideBannerView();
+
+    void DestroyBannerView();
+  }
+}
