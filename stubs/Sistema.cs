@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -103,14 +104,18 @@ namespace UnityEngine {
 
 	/// <summary>A real HTTP GET in the background; HttpClient honours the http_proxy environment variable.</summary>
 	public sealed class WWW {
-		static readonly HttpClient cliente = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
 		readonly Task tarea;
 		string texto, fallo;
 
 		public WWW (string url) {
 			this.url = url;
+			// http_proxy is read for each request, as a new process would.
+			string proxy = Environment.GetEnvironmentVariable ("http_proxy") ?? Environment.GetEnvironmentVariable ("HTTP_PROXY");
+			var manejador = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty (proxy) };
+			if (manejador.UseProxy) { manejador.Proxy = new WebProxy (proxy); }
 			tarea = Task.Run (async () => {
 				try {
+					using var cliente = new HttpClient (manejador) { Timeout = TimeSpan.FromSeconds (10) };
 					HttpResponseMessage r = await cliente.GetAsync (url);
 					string cuerpo = await r.Content.ReadAsStringAsync ();
 					if (r.IsSuccessStatusCode) { texto = cuerpo; } else { fallo = (int)r.StatusCode + " " + r.ReasonPhrase; }
