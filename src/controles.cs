@@ -54,6 +54,7 @@ public class controles : MonoBehaviour {
 		if(PlayerPrefs.GetInt("STATE") != 1){
 			return;
 		}
+		if(!Application.isMobilePlatform){ ControlesPC(); }
 
 		// Pins the player to z = 0, the plane the balls move in.
 		if(PYR.transform.position.z > 0 || PYR.transform.position.z < 0){

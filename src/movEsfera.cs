@@ -42,11 +42,11 @@ public class movEsfera : MonoBehaviour {
                 AlturaMax = AlturaMin;
             }
         }
-        if(velX >= 3){
-            velX = velX*0.85f;
-        }
-        else if(velX >= 5){
+        if(velX >= 5){
             velX = velX*0.75f;
+        }
+        else if(velX >= 3){
+            velX = velX*0.85f;
         }
         // Easy mode, outside survival and boss scenes: slower, one size smaller with one fewer
         // split step, higher minimum bounce, and 1.5x prize chance (20 becomes 30).
