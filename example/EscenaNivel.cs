@@ -102,7 +102,7 @@ public static class EscenaNivel {
 	static GameObject Disparo (string nombre, Vector3 tamaño, float velocidad, bool activo) {
 		GameObject disparo = Objeto (nombre, null, Vector3.zero, "proyectil");
 		disparo.AddComponent<BoxCollider> ().size = tamaño;
-		disparo.AddComponent<controlAtaquesEsp> ().enabled = activo;
+		Con<controlAtaquesEsp> (disparo, a => { a.enabled = activo; a.InmunidadTempEsferas = 1f; });
 		if (velocidad > 0) { Con<controlDisparo> (disparo, d => { d.velocidad = velocidad; d.alturaMaxima = 10.5f; }); }
 		return Motor.Prefab (disparo);
 	}
@@ -237,7 +237,7 @@ public static class EscenaNivel {
 		cuerpo.useGravity = false; cuerpo.constraints = RigidbodyConstraints.FreezePositionY;
 		Objeto ("mono", nube.transform, new Vector3 (0, -0.5f, 0));
 		GameObject lanzada = Motor.Prefab (Esfera ("esferaMono", 2f, 1));
-		Con<enemigoNube> (nube, n => { n.objetosArrojar = new[] { lanzada }; n.sonidoMono = Clip ("mono"); n.hitMono = Clip ("golpeMono"); n.vida = 3; });
+		Con<enemigoNube> (nube, n => { n.objetosArrojar = new[] { lanzada }; n.sonidoMono = Clip ("mono"); n.hitMono = Clip ("golpeMono"); n.vida = 3; n.speed = 1.5f; n.SecsAtacar = 6; });
 		return nube;
 	}
 

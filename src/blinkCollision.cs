@@ -32,9 +32,10 @@ public class blinkCollision : MonoBehaviour {
 		
 		// Para cuando no existe tal padre
 		if(this.fatherObj == null){
-			// Without a father, only this object's own box collider is disabled, and no coroutine
-			// is started to re-enable it.
+			// Without a father, only this object's own box collider is disabled, and it comes back
+			// after BlinkTime.
 			this.gameObject.GetComponent<BoxCollider>().enabled = false;
+			StartCoroutine( this.ReiniciarCollider( this.gameObject, this.BlinkTime ) );
 		}else{
 			
 			// Por cada child que contiene el padre ...

@@ -157,8 +157,8 @@ public class enemigoNube : MonoBehaviour {
 				// The "Golden chain" attack doubles the points per hit.
 				puntosSumar=Mathf.FloorToInt(puntosSumar*2f);
 			}
-			// Points are stored only when STATE is not 1.
-			if (PlayerPrefs.GetInt("STATE")!=1){
+			// Points are stored only while STATE is 1.
+			if (PlayerPrefs.GetInt("STATE")==1){
 				PlayerPrefs.SetInt("L0_POINTS", PlayerPrefs.GetInt("L0_POINTS") + puntosSumar);
 			}
     	//si no se ha destruido es porque no era una esfera de golpe redondeada, destruirlo, pq solo puede pegarle la flecha una vez
