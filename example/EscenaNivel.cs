@@ -64,7 +64,8 @@ public static class EscenaNivel {
 			partida.CantidadVidaBoss = 20;
 			partida.SecEntreEsferas = 15;
 			partida.SpawnEsferas = Objeto ("SpawnEsferas", null, new Vector3 (4.5f, 7, 0));
-			partida.EsferasBoss = new[] { esfera, Motor.Prefab (Esfera ("esferaBoss2", 2.5f, 2)), esfera };
+			GameObject grande = Motor.Prefab (Esfera ("esferaBoss", 2.5f, 2));
+			partida.EsferasBoss = new[] { grande, Motor.Prefab (Esfera ("esferaBossPequeña", 3f, 1)), grande };
 		} else if (survival) {
 			Motor.Prefab (esfera);
 			Survival (canvas.transform, esfera);
@@ -133,7 +134,7 @@ public static class EscenaNivel {
 	/// <summary>The HUD, its panels and buttons, wired to controlPartida and controles.</summary>
 	static void Marcador (controlPartida partida, Transform canvas, controles control) {
 		partida.txtPuntos = Texto ("txtPuntos", canvas);
-		partida.txtTiempo = Texto ("txtTiempo", canvas);
+		partida.txtTiempo = Texto ("txtTiempo", canvas, "0");
 		partida.txtNivelActual = Texto ("txtNivelActual", canvas);
 		partida.mensaje = Texto ("mensaje", canvas);
 		partida.mensaje.gameObject.SetActive (false);
