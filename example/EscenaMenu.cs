@@ -152,7 +152,7 @@ public static class EscenaMenu {
 	static Mesh MallaCupula () {
 		var malla = new Mesh { name = "cupula" };
 		malla.vertices = new[] { new Vector3 (0, 0, 0), new Vector3 (1, 0, 0), new Vector3 (1, 1, 0), new Vector3 (0, 1, 0) };
-		malla.normals = new[] { Vector3.back, Vector3.back, Vector3.back, Vector3.back };
+		malla.normals = new[] { -Vector3.forward, -Vector3.forward, -Vector3.forward, -Vector3.forward };
 		malla.SetTriangles (new[] { 0, 1, 2, 0, 2, 3 }, 0);
 		return malla;
 	}

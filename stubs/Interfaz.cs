@@ -9,7 +9,6 @@ namespace UnityEngine.Events {
 	public class UnityEvent {
 		readonly List<UnityAction> oyentes = new List<UnityAction> ();
 		public void AddListener (UnityAction call) { oyentes.Add (call); }
-		public void RemoveAllListeners () { oyentes.Clear (); }
 		public void Invoke () { foreach (UnityAction a in oyentes.ToArray ()) { a (); } }
 	}
 
@@ -51,7 +50,6 @@ namespace UnityEngine.UI {
 namespace UnityEngine.EventSystems {
 	using UnityEngine.Events;
 
-	public class EventSystem : Behaviour { }
 	public class BaseEventData { }
 	public class PointerEventData : BaseEventData { }
 
@@ -86,7 +84,6 @@ namespace UnityEngine {
 		string estado = string.Empty;
 		readonly Dictionary<string, bool> booleanos = new Dictionary<string, bool> ();
 		public void Play (string stateName) { estado = stateName; }
-		public void Play (string stateName, int layer) { estado = stateName; }
 		public void SetBool (string name, bool value) { booleanos[name] = value; }
 		public bool GetBool (string name) { return booleanos.TryGetValue (name, out bool v) && v; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo (int layerIndex) { return new AnimatorStateInfo { estado = estado }; }
@@ -114,10 +111,9 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) { return Create (texture, rect, pivot, 100f); }
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) {
-			return new Sprite { texture = texture, rect = rect, name = texture.name };
+			return new Sprite { texture = texture, name = texture.name };
 		}
 	}
 
@@ -131,7 +127,6 @@ namespace UnityEngine {
 
 	/// <summary>Nothing is drawn; the slider holds its value in its range.</summary>
 	public static class GUI {
-		public static void Label (Rect position, string text) { }
 		public static void Label (Rect position, string text, GUIStyle style) { }
 		public static float HorizontalSlider (Rect position, float value, float leftValue, float rightValue) {
 			return Mathf.Clamp (value, Math.Min (leftValue, rightValue), Math.Max (leftValue, rightValue));

@@ -7,22 +7,17 @@ namespace UnityEngine {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
-		public override string ToString () { return "(" + x.ToString ("0.00") + ", " + y.ToString ("0.00") + ")"; }
 	}
 
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0f) { }
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
@@ -63,7 +58,6 @@ namespace UnityEngine {
 			return Eje (Vector3.up, y) * Eje (Vector3.right, x) * Eje (Vector3.forward, z);
 		}
 		public static Quaternion Euler (Vector3 e) { return Euler (e.x, e.y, e.z); }
-		public static Quaternion AngleAxis (float angle, Vector3 axis) { return Eje (axis.normalized, angle); }
 		static Quaternion Eje (Vector3 eje, float grados) {
 			double r = grados * Math.PI / 360.0;
 			float s = (float)Math.Sin (r);
@@ -133,7 +127,6 @@ namespace UnityEngine {
 		public static int Range (int min, int max) { return max <= min ? min : generador.Next (min, max); }
 		/// <summary>The float form includes max.</summary>
 		public static float Range (float min, float max) { return min + (float)generador.NextDouble () * (max - min); }
-		public static float value { get { return (float)generador.NextDouble (); } }
 	}
 
 	public struct Color {

@@ -25,7 +25,6 @@ namespace UnityEngine {
 
 		public static Object Instantiate (Object original) { return Clonador.Instanciar (original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Clonador.Instanciar (original, position, rotation); }
-		public static T Instantiate<T> (T original) where T : Object { return (T)Clonador.Instanciar (original, null, null); }
 
 		/// <summary>Takes effect at the end of the frame, as in Unity.</summary>
 		public static void Destroy (Object obj) { if (!EsNulo (obj)) { Motor.PorDestruir.Add (obj); } }
@@ -48,10 +47,8 @@ namespace UnityEngine {
 		internal bool prefab;
 		private bool activo = true;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; internal set; }
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name, params Type[] components) {
 			this.name = name;
 			bool rect = Array.IndexOf (components, typeof(RectTransform)) >= 0;
@@ -70,7 +67,6 @@ namespace UnityEngine {
 			get { return activo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 		public void SetActive (bool value) { activo = value; }
-		public bool CompareTag (string t) { return tag == t; }
 
 		public Component AddComponent (Type t) {
 			foreach (RequireComponent r in t.GetCustomAttributes (typeof(RequireComponent), true)) {
@@ -108,7 +104,6 @@ namespace UnityEngine {
 			}
 			return null;
 		}
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
 		public static GameObject[] FindGameObjectsWithTag (string tag) {
 			var hallados = new List<GameObject> ();
 			foreach (GameObject go in Motor.Activos ()) {
@@ -151,7 +146,6 @@ namespace UnityEngine {
 			get { return padre == null ? localPosition : padre.position + localPosition; }
 			set { localPosition = padre == null ? value : value - padre.position; }
 		}
-		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
 		public Vector3 lossyScale {
 			get { return padre == null ? localScale : Vector3.Scale (padre.lossyScale, localScale); }
 		}
@@ -165,7 +159,6 @@ namespace UnityEngine {
 			Vector3 dir = worldPosition - position;
 			if (dir.sqrMagnitude > 0f) { rotation = Quaternion.LookRotation (dir); }
 		}
-		public void LookAt (Transform target) { LookAt (target.position); }
 
 		public Transform Find (string n) {
 			Transform actual = this;
@@ -196,7 +189,6 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -206,7 +198,6 @@ namespace UnityEngine {
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Motor.Invocar (this, methodName, time, repeatRate); }
 		public void CancelInvoke (string methodName) { Motor.Invocaciones.RemoveAll (i => i.dueño == this && i.metodo == methodName); }
 		public void CancelInvoke () { Motor.Invocaciones.RemoveAll (i => i.dueño == this); }
-		public bool IsInvoking (string methodName) { return Motor.Invocaciones.Exists (i => i.dueño == this && i.metodo == methodName); }
 
 		public Coroutine StartCoroutine (IEnumerator routine) {
 			var c = new Coroutine { dueño = this, rutina = routine };
@@ -214,9 +205,6 @@ namespace UnityEngine {
 			c.Avanzar ();
 			return c;
 		}
-		public void StopAllCoroutines () { Motor.Corrutinas.RemoveAll (c => c.dueño == this); }
-
-		public static void print (object message) { Debug.Log (message); }
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
@@ -224,9 +212,6 @@ namespace UnityEngine {
 		public Type m_Type0;
 		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
 	}
-
-	[AttributeUsage (AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 
 	/// <summary>Copies a hierarchy as Object.Instantiate does.</summary>
 	internal static class Clonador {
@@ -245,7 +230,6 @@ namespace UnityEngine {
 		static GameObject Copiar (GameObject origen, Transform padre, Dictionary<Object, Object> mapa, List<KeyValuePair<Component, Component>> pares) {
 			var copia = origen.transform is RectTransform ? new GameObject (origen.name, typeof(RectTransform)) : new GameObject (origen.name);
 			copia.tag = origen.tag;
-			copia.layer = origen.layer;
 			copia.SetActive (origen.activeSelf);
 			mapa[origen] = copia;
 			mapa[origen.transform] = copia.transform;
@@ -267,13 +251,13 @@ namespace UnityEngine {
 			return copia;
 		}
 
-		/// <summary>Scripts keep their public (and serialized) fields; engine components keep all their state.</summary>
+		/// <summary>Scripts keep their public fields; engine components keep all their state.</summary>
 		static void CopiarCampos (Component origen, Component destino, Dictionary<Object, Object> mapa) {
 			bool script = origen is MonoBehaviour && origen.GetType ().Assembly != typeof(Object).Assembly || origen is Torchelight || origen is GoogleMobileAdsDemoScript;
 			for (Type t = origen.GetType (); t != typeof(Component) && t != null; t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsInitOnly) { continue; }
-					bool copiar = !script || t == typeof(Behaviour) || f.IsPublic || f.IsDefined (typeof(SerializeField), false);
+					bool copiar = !script || t == typeof(Behaviour) || f.IsPublic;
 					if (t == typeof(MonoBehaviour)) { copiar = false; }
 					if (copiar) { f.SetValue (destino, Remapear (f.GetValue (origen), mapa)); }
 				}

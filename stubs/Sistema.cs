@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public static float unscaledTime { get; private set; }
 		public static float fixedDeltaTime { get { return Motor.Paso; } }
 		public static float timeScale = 1f;
-		public static int frameCount { get { return Motor.NumeroFrame; } }
 
 		internal static void Avanzar (float paso) {
 			unscaledTime += paso;
@@ -24,7 +23,7 @@ namespace UnityEngine {
 		internal static void Reiniciar () { time = 0f; deltaTime = 0f; unscaledTime = 0f; timeScale = 1f; }
 	}
 
-	public enum KeyCode { None = 0, Space = 32, Escape = 27, LeftArrow = 276, RightArrow = 275, UpArrow = 273, DownArrow = 274 }
+	public enum KeyCode { None = 0, Space = 32, Escape = 27, LeftArrow = 276, RightArrow = 275 }
 
 	public static class Input {
 		static readonly HashSet<KeyCode> pulsadas = new HashSet<KeyCode> ();
@@ -39,8 +38,6 @@ namespace UnityEngine {
 			switch (nombre) {
 				case "left": return KeyCode.LeftArrow;
 				case "right": return KeyCode.RightArrow;
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
 				case "space": return KeyCode.Space;
 				case "escape": return KeyCode.Escape;
 				default: throw new ArgumentException ("Input Key named: " + nombre + " is unknown");
@@ -49,7 +46,6 @@ namespace UnityEngine {
 		public static bool GetKey (string name) { return pulsadas.Contains (Codigo (name)); }
 		public static bool GetKey (KeyCode key) { return pulsadas.Contains (key); }
 		public static bool GetKeyDown (KeyCode key) { return nuevas.Contains (key); }
-		public static bool GetKeyDown (string name) { return nuevas.Contains (Codigo (name)); }
 	}
 
 	/// <summary>Int, float and string values under one key are kept apart.</summary>
@@ -66,7 +62,6 @@ namespace UnityEngine {
 		public static void SetString (string key, string value) { textos[key] = value; }
 		public static bool HasKey (string key) { return enteros.ContainsKey (key) || reales.ContainsKey (key) || textos.ContainsKey (key); }
 		public static void DeleteAll () { enteros.Clear (); reales.Clear (); textos.Clear (); }
-		public static void Save () { }
 
 		internal static List<string> Volcar () {
 			var lineas = new List<string> ();
@@ -94,7 +89,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log (object message) { Console.WriteLine (message); }
-		public static void LogError (object message) { Console.WriteLine (message); }
 	}
 
 	public static class Resources {
@@ -108,7 +102,6 @@ namespace UnityEngine {
 		string texto, fallo;
 
 		public WWW (string url) {
-			this.url = url;
 			// http_proxy is read for each request, as a new process would.
 			string proxy = Environment.GetEnvironmentVariable ("http_proxy") ?? Environment.GetEnvironmentVariable ("HTTP_PROXY");
 			var manejador = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty (proxy) };
@@ -124,7 +117,6 @@ namespace UnityEngine {
 				}
 			});
 		}
-		public string url { get; private set; }
 		public bool isDone { get { return tarea.IsCompleted; } }
 		public string error { get { return isDone ? fallo : null; } }
 		public string text { get { return isDone && texto != null ? texto : string.Empty; } }
