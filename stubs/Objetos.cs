@@ -253,7 +253,7 @@ namespace UnityEngine {
 
 		/// <summary>Scripts keep their public fields; engine components keep all their state.</summary>
 		static void CopiarCampos (Component origen, Component destino, Dictionary<Object, Object> mapa) {
-			bool script = origen is MonoBehaviour && origen.GetType ().Assembly != typeof(Object).Assembly || origen is Torchelight || origen is GoogleMobileAdsDemoScript;
+			bool script = origen is MonoBehaviour;
 			for (Type t = origen.GetType (); t != typeof(Component) && t != null; t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsInitOnly) { continue; }

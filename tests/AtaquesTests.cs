@@ -13,12 +13,8 @@ public class AtaquesTests {
 
 	[Fact]
 	public void DisparosDividenConInmunidadYSoloEspiralesYBoomerangSiguen () {
-		Empezar ("W2L1");
-		PlayerPrefs.SetInt ("SHIELD_ON", 1);
+		GameObject bola = BolaSobreJugador ("W2L1", 5f);
 		PlayerPrefs.SetString ("MAIN_ATTACK", "Shotgun");
-		GameObject bola = Bolas[0];
-		bola.GetComponent<movEsfera> ().probabilidadPremio = 0;
-		Colocar (bola, 8.5f, 5f);
 		Juego.Tecla ("space", 0f);
 		Motor.Esperar (0.2f);
 		Assert.False (bola);

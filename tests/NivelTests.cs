@@ -147,11 +147,7 @@ public class NivelTests {
 
 	[Fact]
 	public void CadenaDivideLaBolaRompeLadrillosYRespetaBombasYEternos () {
-		Empezar ("W2L1");
-		PlayerPrefs.SetInt ("SHIELD_ON", 1);
-		GameObject bola = Bolas[0];
-		bola.GetComponent<movEsfera> ().probabilidadPremio = 0;
-		Colocar (bola, 8.5f, 4f);
+		GameObject bola = BolaSobreJugador ("W2L1", 4f);
 		Juego.Tecla ("space", 0f);
 		Motor.Esperar (0.3f);
 		Assert.False (bola);

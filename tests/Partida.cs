@@ -22,6 +22,16 @@ public static class Partida {
 		Motor.Frame ();
 	}
 
+	/// <summary>The level started with the player shielded and its ball, dropping no prize, still at (player's x, y).</summary>
+	public static GameObject BolaSobreJugador (string escena, float y) {
+		Empezar (escena);
+		PlayerPrefs.SetInt ("SHIELD_ON", 1);
+		GameObject bola = Bolas[0];
+		bola.GetComponent<movEsfera> ().probabilidadPremio = 0;
+		Colocar (bola, Jugador.transform.position.x, y);
+		return bola;
+	}
+
 	/// <summary>Puts a ball still at (x, y), over the player when x is the player's.</summary>
 	public static void Colocar (GameObject bola, float x, float y) {
 		bola.transform.position = new Vector3 (x, y, 0);
