@@ -123,6 +123,7 @@ public class controlMenu : MonoBehaviour {
 		PanelWorlds.GetComponent<Animator> ().Play ("worldsFadeIn");
 		PanelMain.GetComponent<Animator> ().Play ("mainFadeOut");
 		DesbloquearMundos ();
+		CancelInvoke ("RetrasarMain");
 		sitioActual = "MUNDOS";
 	}
 	public void Tienda(){
@@ -133,6 +134,7 @@ public class controlMenu : MonoBehaviour {
 		PanelSettings.GetComponent<Animator> ().Play ("SettingsFadeIn");
 		PanelMain.GetComponent<Animator> ().Play ("mainFadeOut");
 		CargarArmas ();
+		CancelInvoke ("RetrasarMain");
 		sitioActual = "SETTINGS";
 	}
 	public void Survival(){
@@ -140,6 +142,7 @@ public class controlMenu : MonoBehaviour {
 		PanelSurvival.GetComponent<Animator> ().Play ("survivalFadeIn");
 		PanelMain.GetComponent<Animator> ().Play ("mainFadeOut");
 		LoadLivesSurvival ();
+		CancelInvoke ("RetrasarMain");
 		sitioActual = "SURVIVAL";
 	}
 	public void Shop(){
@@ -147,12 +150,14 @@ public class controlMenu : MonoBehaviour {
 		CargarTienda ();
 		PanelShop.GetComponent<Animator> ().Play ("shopFadeIn");
 		PanelMain.GetComponent<Animator> ().Play ("mainFadeOut");
+		CancelInvoke ("RetrasarMain");
 		sitioActual = "SHOP";
 	}
 	public void Characters(){
 		PanelChars.transform.SetSiblingIndex (12);
 		PanelChars.GetComponent<Animator> ().Play ("CharsFadeIn");
 		PanelMain.GetComponent<Animator> ().Play ("mainFadeOut");
+		CancelInvoke ("RetrasarMain");
 		sitioActual = "CHARACTERS";
 		CargarChars ();
 	}
@@ -392,6 +397,7 @@ public class controlMenu : MonoBehaviour {
 
 	public void GoToLives(){
 		PanelShop.transform.SetSiblingIndex (12);
+		CargarTienda ();
 		PanelShop.GetComponent<Animator> ().Play ("shopFadeIn");
 		PanelSurvival.GetComponent<Animator> ().Play ("survivalFadeOut");
 		sitioActual = "SHOP";

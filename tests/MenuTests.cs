@@ -83,6 +83,13 @@ public class MenuTests {
 			Assert.True (Estado (panel, salida) && Estado (menu.PanelMain, "mainFadeIn"), abrir + " escape");
 			Motor.Esperar (1.6f);
 		}
+		Pulsar ("btnSettings");
+		Pulsar ("btnSettingsBack");
+		Pulsar ("btnShop");
+		Motor.Esperar (1.6f);
+		Juego.Tecla ("escape", 0f);
+		Assert.True (!Motor.Terminado && Estado (menu.PanelShop, "shopFadeOut"));
+		Motor.Esperar (1.6f);
 		Pulsar ("btnPlay");
 		Pulsar ("World1");
 		Assert.True (Estado (menu.PanelLevels, "levelsFadeIn") && Arriba (menu.PanelLevels));
@@ -212,7 +219,9 @@ public class MenuTests {
 	public void TiendaHabilitaPorCreditoYConfirmaOCancelaCompras () {
 		PlayerPrefs.SetInt ("CREDITO", 8000);
 		Abrir ();
-		Pulsar ("btnShop");
+		Pulsar ("btnSurvival");
+		Pulsar ("btnGoToLives");
+		Assert.True (Estado (menu.PanelShop, "shopFadeIn") && Estado (menu.PanelSurvival, "survivalFadeOut") && Arriba (menu.PanelShop));
 		Assert.True (menu.ShopBuyLives.interactable && menu.ShopBuyBoomerang.interactable && menu.ShopBuyLaser.interactable);
 		Assert.False (menu.ShopBuyNoAds.interactable || menu.ShopBuyWorld4.interactable || menu.ShopBuyWorld7.interactable);
 		Assert.Equal ("3 / 10", menu.ShopLivesLbl.text);
@@ -243,12 +252,6 @@ public class MenuTests {
 		Assert.Equal (1, PlayerPrefs.GetInt ("BLOCK_ADS"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Laser"));
 		Assert.Equal (2500, PlayerPrefs.GetInt ("CREDITO"));
-
-		Pulsar ("btnShopBack");
-		Motor.Esperar (1.6f);
-		Pulsar ("btnSurvival");
-		Pulsar ("btnGoToLives");
-		Assert.True (Estado (menu.PanelShop, "shopFadeIn") && Estado (menu.PanelSurvival, "survivalFadeOut") && Arriba (menu.PanelShop));
 	}
 
 	[Fact]
@@ -279,7 +282,9 @@ public class MenuTests {
 		Assert.Equal ("Select", Texto (Ruta ("Rose") + "/titulo"));
 		Pulsar ("Rose");
 		Assert.Equal ("Rose", PlayerPrefs.GetString ("CHAR_SELECTED"));
+		Motor.Esperar (2f);
 		Juego.Tecla ("escape", 0f);
+		Assert.False (Motor.Terminado);
 		Assert.True (Estado (menu.PanelChars, "CharsFadeOut"));
 	}
 
