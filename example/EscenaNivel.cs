@@ -203,7 +203,10 @@ public static class EscenaNivel {
 		partida.EspecialMisiles = misil;
 	}
 
-	/// <summary>World 2: a piston, bricks (two under a father, one alone, one eternal) and a moving platform.</summary>
+	/// <summary>
+	/// World 2: a piston, bricks (two under a father, one alone, one eternal), a group whose "destroyParent"
+	/// takes it whole, a bomb that does not split, hung still like the bricks, and a moving platform.
+	/// </summary>
 	static void Mundo2 () {
 		Piston ();
 		GameObject padre = Objeto ("ladrillos", null, new Vector3 (-4, 9.5f, 0));
@@ -216,6 +219,15 @@ public static class EscenaNivel {
 		solo.tag = "ladrillo";
 		solo.AddComponent<blinkCollision> ();
 		Caja ("ladrilloEterno", null, new Vector3 (6, 9.5f, 0), new Vector3 (1, 0.5f, 1)).tag = "ladrilloEterno";
+		GameObject grupo = Objeto ("grupoLadrillos", null, new Vector3 (3, 9.5f, 0));
+		Caja ("destroyParent", grupo.transform, Vector3.zero, new Vector3 (1, 0.5f, 1)).tag = "ladrillo";
+		Caja ("ladrillo", grupo.transform, new Vector3 (1, 0, 0), new Vector3 (1, 0.5f, 1)).tag = "ladrillo";
+		GameObject bomba = Esfera ("bomba", 0f, 1);
+		bomba.tag = "bomba";
+		bomba.transform.position = new Vector3 (10, 9.5f, 0);
+		bomba.GetComponent<movEsfera> ().MaxRadius = 0.8f;
+		Rigidbody cuerpo = bomba.GetComponent<Rigidbody> ();
+		cuerpo.useGravity = false; cuerpo.constraints = RigidbodyConstraints.FreezePositionY;
 		GameObject plataforma = Caja ("plataforma", null, new Vector3 (-2, 4.5f, 0), new Vector3 (3, 0.4f, 1));
 		plataforma.AddComponent<MoverHorizontal> ();
 	}

@@ -48,9 +48,9 @@ public class blinkCollision : MonoBehaviour {
 					
 					//Desactivar momemntaneminte y permitir reactivar de nuevo dicho coillider, dependiendo de los segundos ( blinkTime )
 					child.GetComponent<BoxCollider>().enabled=false;
-					// Each child gets its own coroutine, so every disabled collider comes back
-					// after the same delay.
-					StartCoroutine( this.ReiniciarCollider( child, this.BlinkTime ) );
+					// Each child's coroutine runs on that child's own blinkCollision, so every disabled
+					// collider comes back after the same delay, even when the brick that was hit is gone.
+					child.GetComponent<blinkCollision>().StartCoroutine( this.ReiniciarCollider( child, this.BlinkTime ) );
 					
 				}
 				

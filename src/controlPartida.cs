@@ -878,6 +878,8 @@ public class controlPartida : MonoBehaviour
                 // the next replay reads; NextLevel clears it.
                 PlayerPrefs.SetInt("LAST_AD", int.Parse(System.DateTime.Now.ToString("ddHHmmss")));
                 PlayerPrefs.SetInt("LEVEL_EASY", 1);
+                panelAyuda.transform.FindChild("videoResult").gameObject.transform.FindChild("desc").GetComponent<Text>().text =
+                    "Video watched: the level will be easier";
                 break;
             case ShowResult.Skipped:
                 panelAyuda.transform.FindChild("videoResult").gameObject.transform.FindChild("desc").GetComponent<Text>().text =

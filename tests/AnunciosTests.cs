@@ -35,10 +35,9 @@ public class AnunciosTests {
 			Juego.Click ("btnCerrarAyuda");
 		}
 
-		Empezar ("W1L2");
 		Juego.Click ("btnAyuda");
 		Assert.True (Juego.Click ("btnVerVideo"));
-		Assert.Equal (new[] { "rewardedVideo" }, Advertisement.Mostrados);
+		Assert.Equal (new[] { "rewardedVideo", "rewardedVideo", "rewardedVideo" }, Advertisement.Mostrados);
 		Assert.Equal (1, PlayerPrefs.GetInt ("LEVEL_EASY"));
 		Assert.True (Juego.Click ("btnAceptarVideo"));
 		Motor.Frame ();

@@ -154,25 +154,23 @@ public class NivelTests {
 		Assert.Equal (2, Bolas.Length);
 		Assert.All (Bolas, b => Assert.Equal (2, b.GetComponent<movEsfera> ().size));
 
-		var bomba = Object.Instantiate (Bolas[0]) as GameObject;
-		bomba.tag = "bomba";
-		foreach (GameObject b in Bolas) { Colocar (b, -5f, 6f); }
-		Colocar (bomba, 8.5f, 4f);
+		GameObject bomba = GameObject.FindGameObjectWithTag ("bomba");
+		foreach (GameObject b in Bolas) { b.GetComponent<movEsfera> ().velX = 0f; Colocar (b, -7f, 6f); }
+		Juego.Tecla ("right", (bomba.transform.position.x - 8.5f) / 8f);
 		Juego.Tecla ("space", 0f);
-		Motor.Esperar (0.3f);
+		Motor.Esperar (1f);
 		Assert.True (bomba);
 		Assert.Empty (GameObject.FindGameObjectsWithTag ("proyectil"));
-		Object.Destroy (bomba);
 
-		var padre = new GameObject ("padre");
-		GameObject hijo = Piezas.Objeto ("destroyParent", padre.transform, new Vector3 (8.5f, 3f, 0), "ladrillo");
-		hijo.AddComponent<BoxCollider> ();
+		GameObject padre = GameObject.Find ("destroyParent").transform.parent.gameObject;
+		GameObject hermano = padre.transform.Find ("ladrillo").gameObject;
+		Juego.Tecla ("left", (Jugador.transform.position.x - GameObject.Find ("destroyParent").transform.position.x) / 8f);
 		Juego.Tecla ("space", 0f);
-		Motor.Esperar (0.4f);
-		Assert.False (padre);
+		Motor.Esperar (1.2f);
+		Assert.False (padre || hermano);
 
 		GameObject ladrillo = GameObject.Find ("ladrillo");
-		Juego.Tecla ("left", (8.5f - ladrillo.transform.position.x) / 8f);
+		Juego.Tecla ("left", (Jugador.transform.position.x - ladrillo.transform.position.x) / 8f);
 		Juego.Tecla ("space", 0f);
 		Motor.Esperar (1.2f);
 		Assert.False (ladrillo);
@@ -257,7 +255,10 @@ public class NivelTests {
 		Assert.Equal (0, PlayerPrefs.GetInt ("STATE"));
 		Assert.Equal (0f, Time.timeScale);
 		Assert.True (Control.panelMuerte.activeSelf);
-		Assert.Contains ("perder", Motor.Sonidos);
+		Assert.Single (Motor.Sonidos, "perder");
+		Assert.True (Juego.Click ("panelMuerte/btnRejugar"));
+		Assert.Single (Motor.Sonidos, "perder");
+		Assert.Equal (1, PlayerPrefs.GetInt ("STATE"));
 
 		Empezar ("W1L1");
 		Colocar (Bolas[0], 8.5f, 1.5f);

@@ -90,5 +90,12 @@ public class PeligrosTests {
 			Assert.True (solo.GetComponent<BoxCollider> ().enabled);
 			Assert.All (hijos, h => Assert.True (h.GetComponent<BoxCollider> ().enabled));
 		}
+		Bolas[0].GetComponent<movEsfera> ().velX = 0f;
+		Colocar (Bolas[0], 14f, 5f);
+		Juego.Tecla ("left", (Jugador.transform.position.x - hijos[0].transform.position.x) / 8f);
+		Juego.Tecla ("space", 0f);
+		Motor.Esperar (1.5f);
+		Assert.False (hijos[0]);
+		Assert.True (hijos[1].GetComponent<BoxCollider> ().enabled);
 	}
 }
