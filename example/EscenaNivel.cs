@@ -264,8 +264,8 @@ public static class EscenaNivel {
 	/// <summary>Survival: the randomizer with its prefabs and the hearts.</summary>
 	static void Survival (Transform canvas, GameObject esfera) {
 		RandomizadorSurvival r = Objeto ("RandomizadorSurvival", GameObject.Find ("Controles").transform, Vector3.zero).AddComponent<RandomizadorSurvival> ();
-		// The appearance counts as a ball (tag esfera, no collider), so no other ball is called while it shows.
-		r.EfectoAparicion = Motor.Prefab (Objeto ("aparicion", null, Vector3.zero, "esfera"));
+		// The appearance is a plain effect with no tag or collider; no other ball is called while it shows.
+		r.EfectoAparicion = Motor.Prefab (Objeto ("aparicion", null, Vector3.zero));
 		r.SonidoAparicion = Clip ("aparicion");
 		r.DuracionAparicion = 1f;
 		r.Esferas = new[] { esfera };

@@ -129,8 +129,9 @@ public class RandomizadorSurvival : MonoBehaviour
 		if (tiempoTranscurrido % 2 != 0) {
 			return;
 		}
-		if (GameObject.FindGameObjectsWithTag ("esfera").Length <= 0) {
-			// With no sphere in play, the timer is pushed past its interval so one spawns at once.
+		if (GameObject.FindGameObjectsWithTag ("esfera").Length <= 0 && Time.time - lastEsfera > DuracionAparicion) {
+			// With no sphere in play and none appearing, the timer is pushed past its interval so one
+			// spawns at once.
 			lastEsfera = Time.time - (aparicionEsfera + 1f);
 		}
 		// Difficulty rises once every UP_LVL_Seconds, but only on steps that pass the even-time

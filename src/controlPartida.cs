@@ -67,7 +67,7 @@ public class controlPartida : MonoBehaviour
         //si estamos con un boss, pausamos hasta comezar
         if (EsNivelBoss()) Time.timeScale = 0;
 
-        if (GameObject.FindGameObjectWithTag("ref1") && GameObject.FindGameObjectWithTag("ref1"))
+        if (GameObject.FindGameObjectWithTag("ref1") && GameObject.FindGameObjectWithTag("ref2"))
         {
             // Repeats every 0.005 s, so in practice once per frame, moving the camera back until
             // both reference renderers are visible, then cancels itself.
@@ -145,7 +145,7 @@ public class controlPartida : MonoBehaviour
     {
         Transform cameraTransform = GameObject.FindGameObjectWithTag("MainCamera").transform;
 
-        if (GameObject.FindGameObjectWithTag("ref1") && GameObject.FindGameObjectWithTag("ref1"))
+        if (GameObject.FindGameObjectWithTag("ref1") && GameObject.FindGameObjectWithTag("ref2"))
         {
             Renderer referencia1 = GameObject.FindGameObjectWithTag("ref1").GetComponent<Renderer>();
             Renderer referencia2 = GameObject.FindGameObjectWithTag("ref2").GetComponent<Renderer>();
@@ -170,7 +170,7 @@ public class controlPartida : MonoBehaviour
         if (mtip != multiplicador)
         {//Si cambio el multiplicador bonifico adicional 10% en el bonus por tiempo
             multiplicador = mtip;
-            lblMultiplicador.text = "Bonus: +" + (multiplicador * 10) + "%";
+            if (lblMultiplicador != null) lblMultiplicador.text = "Bonus: +" + (multiplicador * 10) + "%";
             IniciarMensaje("Bonus +10% points!"); //Mostramos un mensaje promocional
         }
 
@@ -798,7 +798,7 @@ public class controlPartida : MonoBehaviour
         {
             lastFarolillo = Time.time;
             Vector3 pos = new Vector3(UnityEngine.Random.Range(FarolilloLeft, FarolilloRight), 12.5f, 0);
-            Quaternion angle = new Quaternion(0, 0, 0, 0);
+            Quaternion angle = Quaternion.identity;
             GameObject Prefabatq = (GameObject)Instantiate(Farolillos[UnityEngine.Random.Range(0, Farolillos.Length)], pos, angle);
             gestionarFarolillo f = Prefabatq.GetComponent<gestionarFarolillo>();
             f.VelocidadCaida = SpeedFarolillo;
@@ -808,9 +808,9 @@ public class controlPartida : MonoBehaviour
     //Obtiene una probabilidad en base a un número, si el número generado aleatorio es inferior, obtiene verdadero (frecuencias)
     private bool Dados(int probabilidades)
     {
-        // Range(0, 99) yields 0..98, so a probability of 0 still succeeds on a roll of 0.
+        // Range(0, 99) yields 0..98, so a probability of 0 never succeeds and 99 or more always does.
         int ValorDados = UnityEngine.Random.Range(0, 99);
-        if (ValorDados <= probabilidades) return true;
+        if (ValorDados < probabilidades) return true;
         return false;
     }
 

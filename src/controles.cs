@@ -125,7 +125,7 @@ public class controles : MonoBehaviour {
     public void FireEspecial(){
         if(AtacarPermitido()){
             anim.SetBool("atacando", true); 
-            LanzarAtaque();
+            GameObject.FindGameObjectWithTag("GameController").GetComponent<controlPartida>().EjecutarAtaqueEspecial();
         }
     }
 
@@ -146,8 +146,8 @@ public class controles : MonoBehaviour {
 			MovingRight = false;
 		}
 
-		// Holding space keeps firing, limited only by AtacarPermitido.
-		if(Input.GetKey("space")){
+		// Each press of space fires once, limited by AtacarPermitido; holding it does not fire again.
+		if(Input.GetKeyDown(KeyCode.Space)){
 			if(AtacarPermitido()){
 				anim.SetBool("atacando", true);
                 // With a special attack set, space triggers it through the controlPartida under

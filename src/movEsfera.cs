@@ -31,6 +31,8 @@ public class movEsfera : MonoBehaviour {
     public int puntosXGolpe = 100;
 
     private string NombreNivel = string.Empty;
+    // Set by DuplicarEsfera: a clone's values were already adjusted by its parent's Start.
+    private bool esClon;
 
     // Use this for initialization
     void Start () {
@@ -42,15 +44,16 @@ public class movEsfera : MonoBehaviour {
                 AlturaMax = AlturaMin;
             }
         }
-        if(velX >= 5){
+        if(velX >= 5 && !esClon){
             velX = velX*0.75f;
         }
-        else if(velX >= 3){
+        else if(velX >= 3 && !esClon){
             velX = velX*0.85f;
         }
         // Easy mode, outside survival and boss scenes: slower, one size smaller with one fewer
-        // split step, higher minimum bounce, and 1.5x prize chance (20 becomes 30).
-        if(PlayerPrefs.GetInt("LEVEL_EASY") == 1 && !EsSurvival() && !EsNivelBoss()){
+        // split step, higher minimum bounce, and 1.5x prize chance (20 becomes 30). Like the speed
+        // cut above, it is applied once: clones keep their parent's values.
+        if(PlayerPrefs.GetInt("LEVEL_EASY") == 1 && !EsSurvival() && !EsNivelBoss() && !esClon){
             velX = velX / 1.5f;
             if(size > 1){
                 size--;
@@ -173,7 +176,7 @@ public class movEsfera : MonoBehaviour {
         } else {
             float speed = 0.0f;
             if(velX > 0.0f){
-                speed = velX*(Vel_in.x/Mathf.Abs(Vel_in.x));
+                speed = velX*Mathf.Sign(Vel_in.x);
             }
             gameObject.GetComponent<Rigidbody>().velocity = new Vector3(speed, gameObject.GetComponent<Rigidbody>().velocity.y, 0);
         }
@@ -265,6 +268,7 @@ public class movEsfera : MonoBehaviour {
             newScript.SonidoExplosion = SonidoExplosion;
             // Undoes the /100 from Start so the clone's Start lands on the same value.
             newScript.puntosXGolpe = puntosXGolpe*100;
+            newScript.esClon = true;
             // Called with the clone's new size. The clone's Start will call it again.
             newScript.InicializaEsfera();
             newScript.enabled = true;
@@ -287,6 +291,7 @@ public class movEsfera : MonoBehaviour {
             newScript2.explosion = explosion;
             newScript2.SonidoExplosion = SonidoExplosion;
             newScript2.puntosXGolpe = puntosXGolpe*100;
+            newScript2.esClon = true;
             newScript2.InicializaEsfera();
             newScript2.enabled = true;
             newScript2.InmunidadTemporal = AplicarInmunidad;

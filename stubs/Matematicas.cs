@@ -113,6 +113,8 @@ namespace UnityEngine {
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f, MidpointRounding.ToEven); }
 		public static float Abs (float f) { return Math.Abs (f); }
+		/// <summary>1 for zero and above, -1 below.</summary>
+		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Max (float a, float b) { return Math.Max (a, b); }

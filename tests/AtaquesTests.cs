@@ -100,7 +100,7 @@ public class AtaquesTests {
 	[InlineData ("CONO", 3, "especialCono")]
 	[InlineData ("MISILES", 5, "especialMisil")]
 	[InlineData ("TALADRO", 1, "especialEspiral")]
-	public void AtaqueEspecialSeDisparaPorBotonOEspacioHastaAgotarse (string ataque, int usos, string sonido) {
+	public void AtaqueEspecialSeDisparaPorBotonesOEspacioHastaAgotarse (string ataque, int usos, string sonido) {
 		Preparar ("W1L1");
 		PlayerPrefs.SetInt ("SOUND", 1);
 		Motor.Frame ();
@@ -108,7 +108,7 @@ public class AtaquesTests {
 		while (PlayerPrefs.GetString ("ATAQUE_ESPECIAL") != ataque) { Control.AtaquesEspeciales (); }
 		Assert.Equal (usos.ToString (), Control.atqTexto.text);
 		for (int i = usos - 1; i >= 0; i--) {
-			if (i % 2 == 0) { Assert.True (Juego.Click ("BotonEspecial")); } else { Juego.Tecla ("space", 0f); }
+			if (i % 3 == 0) { Assert.True (Juego.Click ("BotonEspecial")); } else if (i % 3 == 1) { Juego.Tecla ("space", 0f); } else { Controles.FireEspecial (); }
 			Assert.Equal (usos - i, Motor.Sonidos.FindAll (n => n == sonido).Count);
 			Assert.Equal (i.ToString (), Control.atqTexto.text);
 			if (i > 0) {

@@ -83,13 +83,17 @@ public class NivelTests {
 		PlayerPrefs.SetString ("MAIN_ATTACK", arma);
 		PlayerPrefs.SetInt ("SOUND", 1);
 		Motor.Frame ();
-		Juego.Tecla ("space", 0f);
+		Motor.Pulsar ("space");
+		Motor.Frame ();
 		GameObject disparo = GameObject.Find (proyectil);
 		Assert.NotNull (disparo);
 		Assert.Equal (8.5f + dx, disparo.transform.position.x, 2);
 		Assert.InRange (disparo.transform.position.y, y, y + 0.3f);
 		Assert.Contains (sonido, Motor.Sonidos);
 		Assert.True (disparo.GetComponent<MonoBehaviour> ().enabled);
+		Juego.Tecla ("space", 0.1f);
+		Assert.True (disparo);
+		Assert.Single (Motor.Sonidos, sonido);
 		Motor.Esperar (0.52f);
 		Juego.Tecla ("space", 0f);
 		Assert.False (disparo);
@@ -194,6 +198,9 @@ public class NivelTests {
 		for (int i = 0; i < 300; i++) { Motor.Frame (); alto = Mathf.Max (alto, bola.transform.position.y); }
 		Assert.InRange (alto, 7.7f, 8.1f);
 		Assert.Equal (bola.transform.position.x, GameObject.Find ("sombra(Clone)").transform.position.x, 1);
+		Colocar (bola, 0f, 4f);
+		Motor.Esperar (1f);
+		Assert.Equal (1.9f, bola.GetComponent<Rigidbody> ().velocity.x, 3);
 
 		PlayerPrefs.SetInt ("SOUND", 1);
 		bola.GetComponent<movEsfera> ().probabilidadPremio = 100;
@@ -228,6 +235,10 @@ public class NivelTests {
 	public void FacilYVelocidadesAltasCambianLaBola () {
 		Empezar ("W1L17");
 		Assert.Equal ((1.9f + 3.2f) * 0.75f, Bolas[0].GetComponent<movEsfera> ().velX, 3);
+		Bolas[0].GetComponent<movEsfera> ().DuplicarEsfera ();
+		Object.Destroy (Bolas[0]);
+		Motor.Frame ();
+		Assert.All (Bolas, b => Assert.Equal ((1.9f + 3.2f) * 0.75f, b.GetComponent<movEsfera> ().velX, 3));
 		Empezar ("W1L7");
 		Assert.Equal ((1.9f + 1.2f) * 0.85f, Bolas[0].GetComponent<movEsfera> ().velX, 3);
 		Preparar ("W1L1");
@@ -237,6 +248,15 @@ public class NivelTests {
 		Assert.Equal (1.9f / 1.5f, facil.velX, 3);
 		Assert.Equal (2, facil.size);
 		Assert.Equal (30, facil.probabilidadPremio);
+		facil.DuplicarEsfera ();
+		Object.Destroy (facil.gameObject);
+		Motor.Frame ();
+		Assert.Equal (2, Bolas.Length);
+		Assert.All (Bolas, b => {
+			movEsfera hija = b.GetComponent<movEsfera> ();
+			Assert.Equal ((1.9f / 1.5f, 1, 2, 30), (hija.velX, hija.size, hija.sizesQty, hija.probabilidadPremio));
+			Assert.Equal (5.5f, hija.AlturaMin, 3);
+		});
 	}
 
 	[Fact]

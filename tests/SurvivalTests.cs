@@ -23,7 +23,8 @@ public class SurvivalTests {
 		PlayerPrefs.SetInt ("SHIELD_ON", 1);
 		Assert.Same (Randomizador.VidaOk, Corazon (2));
 		Assert.Same (Randomizador.VidaKo, Corazon (3));
-		Assert.Equal ("aparicion(Clone)", Bolas[0].name);
+		Assert.NotNull (GameObject.Find ("aparicion(Clone)"));
+		Assert.Empty (Bolas);
 		Motor.Esperar (1.1f);
 		Assert.Equal ("esfera(Clone)", Bolas[0].name);
 		Assert.Single (Bolas);
