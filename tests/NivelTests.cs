@@ -235,8 +235,9 @@ public class NivelTests {
 	public void FacilYVelocidadesAltasCambianLaBola () {
 		Empezar ("W1L17");
 		Assert.Equal ((1.9f + 3.2f) * 0.75f, Bolas[0].GetComponent<movEsfera> ().velX, 3);
-		Bolas[0].GetComponent<movEsfera> ().DuplicarEsfera ();
-		Object.Destroy (Bolas[0]);
+		GameObject rapida = Bolas[0];
+		rapida.GetComponent<movEsfera> ().DuplicarEsfera ();
+		Object.Destroy (rapida);
 		Motor.Frame ();
 		Assert.All (Bolas, b => Assert.Equal ((1.9f + 3.2f) * 0.75f, b.GetComponent<movEsfera> ().velX, 3));
 		Empezar ("W1L7");
