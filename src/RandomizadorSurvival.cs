@@ -104,13 +104,13 @@ public class RandomizadorSurvival : MonoBehaviour
 
 		// Backdated by one full interval so the first sphere appears on the first step that runs.
 		// Clouds and wheels wait their whole initial interval.
-		lastEsfera = Time.time - (float)T_Esferas_Inicial;
+		lastEsfera = Time.time - T_Esferas_Inicial;
 		lastNube = Time.time;
 		lastRuleta = Time.time;
 		lastRecalculo = Time.time;
-		aparicionEsfera = (float)T_Esferas_Inicial;
-		aparicionNube = (float)T_Nubes_Inicial;
-		aparicionRuleta = (float)T_Ruletas_Inicial;
+		aparicionEsfera = T_Esferas_Inicial;
+		aparicionNube = T_Nubes_Inicial;
+		aparicionRuleta = T_Ruletas_Inicial;
 		EsferasPremio = PremioEsferasIni;
 		EsferasSpeed = SpeedEsferasIni;
 		EsferasSize = EsferaSizeIni;
@@ -136,7 +136,7 @@ public class RandomizadorSurvival : MonoBehaviour
 		}
 		// Difficulty rises once every UP_LVL_Seconds, but only on steps that pass the even-time
 		// check.
-		if (Time.time - lastRecalculo > (float)UP_LVL_Seconds) {
+		if (Time.time - lastRecalculo > UP_LVL_Seconds) {
 			RecalculaTiemposAparicion ();
 		}
 		if (Time.time - lastEsfera > aparicionEsfera) {
@@ -155,13 +155,13 @@ public class RandomizadorSurvival : MonoBehaviour
 		// Set before the first yield, so the interval counts from the start of the appearance
 		// effect.
 		lastEsfera = Time.time;
-		double x = Math.Round ((double)UnityEngine.Random.Range (LeftAparicion, RightAparicion), 2);
-		double y = Math.Round ((double)UnityEngine.Random.Range (DownAparicion, TopAparicion), 2);
-		GameObject newAparicion = (GameObject)UnityEngine.Object.Instantiate (EfectoAparicion, new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
+		double x = Math.Round (UnityEngine.Random.Range (LeftAparicion, RightAparicion), 2);
+		double y = Math.Round (UnityEngine.Random.Range (DownAparicion, TopAparicion), 2);
+		GameObject newAparicion = (GameObject)Instantiate (EfectoAparicion, new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
 
 		yield return new WaitForSeconds (DuracionAparicion);
-		UnityEngine.Object.Destroy (newAparicion);
-		GameObject newEsfera = (GameObject)UnityEngine.Object.Instantiate (Esferas [UnityEngine.Random.Range (0, Esferas.Length)], new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
+		Destroy (newAparicion);
+		GameObject newEsfera = (GameObject)Instantiate (Esferas [UnityEngine.Random.Range (0, Esferas.Length)], new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
 		if (PlayerPrefs.GetInt ("SOUND") == 1) {
 			AudioSource.PlayClipAtPoint (SonidoAparicion, GameObject.FindGameObjectWithTag ("MainCamera").transform.position);
 		}
@@ -186,23 +186,23 @@ public class RandomizadorSurvival : MonoBehaviour
 	private IEnumerator InvocarNube ()
 	{
 		lastNube = Time.time;
-		double x = Math.Round ((double)UnityEngine.Random.Range (LeftAparicion, RightAparicion), 2);
-		double y = (double)AlturaNubes;
-		GameObject newAparicion = (GameObject)UnityEngine.Object.Instantiate (EfectoAparicion, new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 180f, 0f, 0f));
+		double x = Math.Round (UnityEngine.Random.Range (LeftAparicion, RightAparicion), 2);
+		double y = AlturaNubes;
+		GameObject newAparicion = (GameObject)Instantiate (EfectoAparicion, new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 180f, 0f, 0f));
 		yield return new WaitForSeconds (DuracionAparicion);
-		UnityEngine.Object.Destroy (newAparicion);
-		GameObject newNube = (GameObject)UnityEngine.Object.Instantiate (Nubes [UnityEngine.Random.Range (0, Nubes.Length)], new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
+		Destroy (newAparicion);
+		Instantiate (Nubes [UnityEngine.Random.Range (0, Nubes.Length)], new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
 	}
 
 	private IEnumerator InvocarRuleta ()
 	{
 		lastRuleta = Time.time;
-		double x = Math.Round ((double)UnityEngine.Random.Range (LeftAparicion, RightAparicion), 2);
-		double y = (double)AlturaRuletas;
-		GameObject newAparicion = (GameObject)UnityEngine.Object.Instantiate (EfectoAparicion, new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
+		double x = Math.Round (UnityEngine.Random.Range (LeftAparicion, RightAparicion), 2);
+		double y = AlturaRuletas;
+		GameObject newAparicion = (GameObject)Instantiate (EfectoAparicion, new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
 		yield return new WaitForSeconds (DuracionAparicion);
-		UnityEngine.Object.Destroy (newAparicion);
-		GameObject newNube = (GameObject)UnityEngine.Object.Instantiate (Ruletas [UnityEngine.Random.Range (0, Ruletas.Length)], new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
+		Destroy (newAparicion);
+		Instantiate (Ruletas [UnityEngine.Random.Range (0, Ruletas.Length)], new Vector3 ((float)x, (float)y, 0f), new Quaternion (0f, 0f, 0f, 0f));
 	}
 
 	private void RecalculaTiemposAparicion ()
