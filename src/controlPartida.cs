@@ -372,7 +372,7 @@ public class controlPartida : MonoBehaviour
             // bonus points.
             float bonus = (float)multiplicador / 10;
             panelCompletado.transform.Find("lbl1").gameObject.GetComponent<Text>().text=PlayerPrefs.GetInt("L0_POINTS") + " points +" + (multiplicador * 10) + "% bonus...";
-            puntosBonus = Mathf.FloorToInt((float)PlayerPrefs.GetInt("L0_POINTS") * bonus);
+            puntosBonus = Mathf.FloorToInt(PlayerPrefs.GetInt("L0_POINTS") * bonus);
         }
 
         puntosPartida = PlayerPrefs.GetInt("L0_POINTS");
@@ -470,7 +470,7 @@ public class controlPartida : MonoBehaviour
             txtTiempo.text = tmpTiempo.ToString();
             // Each tick adds a quarter point, accumulated in AuxRecuento; four ticks add one
             // point, matching the divide-by-four time bonus.
-            AuxRecuento += (float)0.25;
+            AuxRecuento += 0.25f;
             tmp += (int)AuxRecuento;
             if (!EsNivelBoss()) txtPuntosFin.text = "+" + tmp.ToString() + " points!";
             txtPuntos.text = tmp.ToString();
@@ -730,7 +730,7 @@ public class controlPartida : MonoBehaviour
     public void RestarVidaBoss()
     {//A cada acierto del boss le restamos un trozo de barra de vida
         // Each hit removes 1/CantidadVidaBoss of the bar; with 35 that is about 0.0286 per hit.
-        float unidadResta = (float)1 / (float)CantidadVidaBoss;
+        float unidadResta = 1f / CantidadVidaBoss;
         float RestaValor = LifeBar.fillAmount;
         RestaValor -= (unidadResta);
         LifeBar.fillAmount = RestaValor;

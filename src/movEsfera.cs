@@ -127,7 +127,7 @@ public class movEsfera : MonoBehaviour {
         if(size < sizesQty){
             newAltura = AlturaMax - pasosAltura * (sizesQty - size);
         }
-        transform.localScale = new Vector3( (float)newScale, (float)newScale, (float)newScale);
+        transform.localScale = new Vector3( newScale, newScale, newScale);
         // Set after scaling, so the bomb keeps its scale, and size 999 keeps it above 1 for
         // DuplicarEsfera.
         if(tag == "bomba" && BombaDivisible){
