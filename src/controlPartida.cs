@@ -711,9 +711,9 @@ public class controlPartida : MonoBehaviour
     }
 
     //En los ataques generados a partir del jugador, los destruimos con el tiempo
-    IEnumerator EliminaElemento(GameObject espiral,float delayTime) {
+    IEnumerator EliminaElemento(GameObject objeto,float delayTime) {
         yield return new WaitForSeconds(delayTime);
-        Destroy(espiral);
+        Destroy(objeto);
     }
 
     private void desbloqueoTemporal() {
@@ -747,7 +747,7 @@ public class controlPartida : MonoBehaviour
                 // Resetting the start time restarts TiempoPartida so the next interval counts from
                 // this release.
                 FxInicioPartida = Time.time; //Reinicio el contador temporal para que regenere las esferas
-                GameObject Prefabatq = (GameObject)Instantiate(EsferasBoss[esferaLiberada], SpawnEsferas.transform.position, SpawnEsferas.transform.rotation);
+                Instantiate(EsferasBoss[esferaLiberada], SpawnEsferas.transform.position, SpawnEsferas.transform.rotation);
                 if (PlayerPrefs.GetInt("SOUND") == 1)
                     AudioSource.PlayClipAtPoint(SonidoBoss, GameObject.FindGameObjectWithTag("MainCamera").transform.position);              
                 esferaLiberada++;
@@ -774,8 +774,8 @@ public class controlPartida : MonoBehaviour
         if (!EsSurvival()) { //En modo survival no hay numeración de niveles
             // Scene names like "W2L5" become world 2, level 5; a name without "L" leaves one part,
             // so indexing [1] throws.
-            string[] idiomas = SceneManager.GetActiveScene().name.ToString().Replace("W", string.Empty).Split('L');
-            txt = "World " + idiomas[0] + " - Level " + idiomas[1];
+            string[] partesNombre = SceneManager.GetActiveScene().name.ToString().Replace("W", string.Empty).Split('L');
+            txt = "World " + partesNombre[0] + " - Level " + partesNombre[1];
         }
         else {
             if (btnAyuda != null) btnAyuda.SetActive(false); //No hay botón de ad en este modo
@@ -798,9 +798,8 @@ public class controlPartida : MonoBehaviour
         {
             lastFarolillo = Time.time;
             Vector3 pos = new Vector3(UnityEngine.Random.Range(FarolilloLeft, FarolilloRight), 12.5f, 0);
-            Quaternion angle = Quaternion.identity;
-            GameObject Prefabatq = (GameObject)Instantiate(Farolillos[UnityEngine.Random.Range(0, Farolillos.Length)], pos, angle);
-            gestionarFarolillo f = Prefabatq.GetComponent<gestionarFarolillo>();
+            GameObject farolillo = (GameObject)Instantiate(Farolillos[UnityEngine.Random.Range(0, Farolillos.Length)], pos, Quaternion.identity);
+            gestionarFarolillo f = farolillo.GetComponent<gestionarFarolillo>();
             f.VelocidadCaida = SpeedFarolillo;
         }
     }
